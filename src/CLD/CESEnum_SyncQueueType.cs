@@ -1,0 +1,11 @@
+namespace CLD
+{
+  public  enum CESEnum_SyncQueueType
+    {
+        /// <summary>
+        /// WaitImport is the default 0.
+        /// </summary>
+        WaitImport = 0,
+        WaitExport = 1,
+    }
+}
