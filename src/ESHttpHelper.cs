@@ -18,6 +18,20 @@ using Microsoft.CSharp;
 /// </summary>
 public static partial class ESHttpHelper
 {
+    private const string HTTP_REQUEST_METHOD_POST = "POST";
+    private const string HTTP_REQUEST_METHOD_GET = "GET";
+    private const string HTTP_REQUEST_HEADER_ACCEPT = "application/json";
+    private const string HTTP_REQUEST_HEADER_CONTENT_TYPE_POST = "application/json;charset=UTF-8";
+    private const string HTTP_REQUEST_HEADER_CONTENT_TYPE = "application/x-www-form-urlencoded";
+    private const string HTTP_REQUEST_HEADER_CONNECTION = "connection";
+    private const string HTTP_REQUEST_HEADER_EXPECT_100 = "expect";
+    private const string HTTP_REQUEST_HEADER_CONTENT_TYPE_WSDL = "Content-Type";
+    private const string HTTP_REQUEST_HEADER_ACCEPT_WSDL = "text/xml;charset=UTF-8";
+    private const string HTTP_ASSEMBLY_DLL_SYSTEM = "System.dll";
+    private const string HTTP_ASSEMBLY_DLL_XML = "System.Xml.dll";
+    private const string HTTP_ASSEMBLY_DLL_WSDL = "System.Web.Services.dll";
+    private const string HTTP_EXCEPTION_WS_NO_FUNC = "Webservice接口中不存在该方法";
+
     private static RemoteCertificateValidationCallback certificateValidationCallback;
     private static RemoteCertificateValidationCallback wsdlCertificateValidationCallback;
 

@@ -1,3 +1,4 @@
+using CLD;
 using System;
 
 /// <summary>

@@ -37,6 +37,18 @@
         }
 
         /// <summary>
+        /// Returns len random decimal digits.
+        /// </summary>
+        public static string RandomNumber(int len) {
+            string sRet = "";
+            Random rd = new Random();
+            for(int i = 0; i < len; i++) {
+                sRet = sRet + rd.Next(10).ToString();
+            }
+            return sRet;
+        }
+
+        /// <summary>
         /// Builds seconds since 2001-03-27 (local time) followed by the first four digits of a
         /// random non-negative int.
         /// </summary>

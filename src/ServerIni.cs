@@ -1,3 +1,4 @@
+using CLD;
 using System;
 using System.IO;
 
@@ -50,6 +51,7 @@ public class ServerIni : modIni
 
 		//Db
 		dbServer = IniRead("Database","DBSource","");
+		db = IniRead("Database","DB","");
 		dbUid = IniRead("Database","UID","");
 		// dbPwd_0 keeps the value as read, so dbPwd can change later without losing it.
 		dbPwd_0 = dbPwd = IniRead("Database","Pwd","");

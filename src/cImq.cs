@@ -1,3 +1,4 @@
+using CLD;
 using System.Data.Odbc;
 
 /// <summary>

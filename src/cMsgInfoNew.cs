@@ -1,3 +1,4 @@
+using CLD;
 using System;
 using System.Xml;
 

@@ -1,3 +1,4 @@
+using CLD;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -217,10 +218,10 @@ public class cSocket
     #region UnPack
     private string UnPack(string orgStr, string sClientKey)
     {
-        int posNC_Start = orgStr.IndexOf("<<<");
+        int posNC_Start = orgStr.IndexOf("<MsgInfo>");
         while (true)
         {
-            int posNC_End = orgStr.IndexOf(">>");
+            int posNC_End = orgStr.IndexOf("</MsgInfo>");
             if (posNC_Start != -1 && posNC_End != -1)
             {
                 string infoClient = orgStr.Substring(posNC_Start, (posNC_End - posNC_Start + 10));
@@ -228,7 +229,7 @@ public class cSocket
 
                 modMQ.Enqueue(sClientKey, infoClient);
 
-                posNC_Start = orgStr.IndexOf("<<<");
+                posNC_Start = orgStr.IndexOf("<MsgInfo>");
             }
             else
                 break;

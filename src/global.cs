@@ -4,7 +4,7 @@ using System.Collections.Concurrent;
 using System.Web;
 using System.Net.Sockets;
 using System.Security.Cryptography;
-using CLDBCommon;
+using CLD;
 using Newtonsoft.Json;
 
 
@@ -61,3 +61,11 @@ public class MsgInfo {
     public string FromDisp;//也就是fromId，
 }
 #endregion
+
+public static class Global
+{
+    /// <summary>
+    /// Single shared database agent, created when Global is first used.
+    /// </summary>
+    public static DBAgent g_DBAgent = new DBAgent();
+}

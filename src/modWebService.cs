@@ -1,4 +1,3 @@
-using GdZeeRuOEYFMKCyCRCksnVDgakACA;
 using CLD;
 using System;
 using System.IO;

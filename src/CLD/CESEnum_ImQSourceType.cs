@@ -3,7 +3,7 @@ namespace CLD
     public enum CESEnum_ImQSourceType
     {
         /// <summary>
-        /// Values 0 to 8 and 10 to 23; 9 has no member.
+        /// Values 0 to 8 and 10 to 24; 9 has no member.
         /// </summary>
         autoCmd = 0, // 自动执行业务
         ruleMessageApply = 1, // 自动调用规则用户RMD
@@ -38,6 +38,8 @@ namespace CLD
         smartRmd = 22, // 2024.8.1 智能提醒
 
         autoCommitErr = 23, // 2024.12.2 自动流程提交错误
+
+        Test = 24, // cImq.ToMsgInfo 以TaskId作为SourceId
 
     }
 }
