@@ -28,7 +28,7 @@ public class modService
 
 	public static void InstallService()
 	{
-		using (AssemblyInstaller installer = NewInstaller())
+		using (ProjectInstaller installer = NewInstaller())
 		{
 			IDictionary state = new Hashtable();
 			installer.Install(state);
@@ -38,16 +38,20 @@ public class modService
 
 	public static void UninstallService()
 	{
-		using (AssemblyInstaller installer = NewInstaller())
+		using (ProjectInstaller installer = NewInstaller())
 		{
-			installer.Uninstall(new Hashtable());
+			installer.Uninstall(null);
 		}
 	}
 
-	static AssemblyInstaller NewInstaller()
+	/// <summary>
+	/// ProjectInstaller itself, with the exe's path in its context: Mono's AssemblyInstaller does not
+	/// look up the [RunInstaller] classes of an assembly.
+	/// </summary>
+	static ProjectInstaller NewInstaller()
 	{
-		AssemblyInstaller installer = new AssemblyInstaller(typeof(modService).Assembly, new string[0]);
-		installer.UseNewContext = true;
+		ProjectInstaller installer = new ProjectInstaller();
+		installer.Context = new InstallContext(null, new string[] { "/assemblypath=" + typeof(modService).Assembly.Location });
 		return installer;
 	}
 }
