@@ -26,7 +26,7 @@ public class modXml
         {
             // The file name is fixed and looked up next to the running assembly; a missing file
             // becomes configErr text.
-            string path = AppDomain.CurrentDomain.BaseDirectory + "ES_Im_Server.exe.config";
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ES_Im_Server.exe.config");
 
             if (!System.IO.File.Exists(path))
             {

@@ -12,6 +12,7 @@ using Xunit;
 /// </summary>
 public class AgentFixture : IDisposable
 {
+    public const int ListedAppId = 1;
     public readonly ServerIni Ini = new ServerIni();
     public readonly string LogPath = Path.Combine(Path.GetTempPath(), "ES_Im_Server.Tests." + Guid.NewGuid().ToString("N") + ".log");
     readonly string m_sConn;
@@ -25,6 +26,7 @@ public class AgentFixture : IDisposable
         Sql("DELETE FROM ES_Imq");
         Sql("DELETE FROM ES_FW");
         Sql("DELETE FROM ES_WxDDApp");
+        Sql("INSERT INTO ES_WxDDApp (AppId) VALUES (?)", ListedAppId);
         modLogFile.OpenLogFile(LogPath);
         m_oAgent.Start();
     }
@@ -67,6 +69,35 @@ public class AgentFixture : IDisposable
     {
         byte[] data = Encoding.UTF8.GetBytes(text);
         client.GetStream().Write(data, 0, data.Length);
+    }
+
+    /// <summary>
+    /// Reads from the client up to the end of one MsgInfo frame.
+    /// </summary>
+    public static cMsgInfoNew ReadFrame(TcpClient client)
+    {
+        client.ReceiveTimeout = 20000;
+        byte[] buffer = new byte[65536];
+        string text = "";
+        while (!text.Contains("</MsgInfo>"))
+        {
+            int n = client.GetStream().Read(buffer, 0, buffer.Length);
+            text += Encoding.UTF8.GetString(buffer, 0, n);
+        }
+        cMsgInfoNew mi = new cMsgInfoNew();
+        mi.FromXml(text.Substring(0, text.IndexOf("</MsgInfo>") + "</MsgInfo>".Length));
+        return mi;
+    }
+
+    /// <summary>
+    /// Connects and signs in as uid of db, and waits until the agent has recorded the session.
+    /// </summary>
+    public TcpClient SignIn(string uid, string db)
+    {
+        TcpClient client = Connect();
+        Send(client, LoginFrame(uid, db));
+        Assert.True(WaitUntil(() => Convert.ToInt32(Sql("SELECT COUNT(*) FROM ES_ImUser WHERE Uid=? AND Db=?", uid, db)) > 0));
+        return client;
     }
 
     public static string LoginFrame(string uid, string db)

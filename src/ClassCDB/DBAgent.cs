@@ -61,19 +61,14 @@ namespace ClassCDB
             return lst;
         }
 
-        private static string Str(OdbcDataReader dr, string col)
-        {
-            object v = dr[col];
-            return v == DBNull.Value ? null : v.ToString();
-        }
-
         #region Session
 
         private static UserInfo ReadUserInfo(OdbcDataReader dr)
         {
-            return new UserInfo(Str(dr, "SessionId"), Str(dr, "Uid"), Str(dr, "Server"), Str(dr, "Db"),
-                Str(dr, "ClientIp"), Convert.ToInt32(dr["ClientPort"]), Str(dr, "UserLogin"), Str(dr, "UserName"),
-                Convert.ToBoolean(dr["IsIm"])) { ToJid = Str(dr, "ToJid") };
+            // A NULL column reads as "".
+            return new UserInfo(dr["SessionId"].ToString(), dr["Uid"].ToString(), dr["Server"].ToString(), dr["Db"].ToString(),
+                dr["ClientIp"].ToString(), Convert.ToInt32(dr["ClientPort"]), dr["UserLogin"].ToString(), dr["UserName"].ToString(),
+                Convert.ToBoolean(dr["IsIm"])) { ToJid = dr["ToJid"].ToString() };
         }
 
         public void AddUserInfo(UserInfo ui)
@@ -108,6 +103,68 @@ namespace ClassCDB
         }
 
         #endregion Session
+
+        #region IM queue
+
+        private static cImq ReadImq(OdbcDataReader dr)
+        {
+            cImq imq = new cImq();
+            imq.ImId = Convert.ToInt32(dr["ImId"]);
+            imq.UserId = Convert.ToInt32(dr["UserId"]);
+            imq.CreTime = Convert.ToDateTime(dr["CreTime"]);
+            imq.TaskId = Convert.ToInt32(dr["TaskId"]);
+            imq.AppId = Convert.ToInt32(dr["AppId"]);
+            imq.ImBody = dr["ImBody"].ToString();
+            imq.SourceType = (CESEnum_ImQSourceType)Convert.ToInt32(dr["SourceType"]);
+            imq.SourceId = dr["SourceId"].ToString();
+            imq.UserName = dr["UserName"].ToString();
+            imq.UserLogin = dr["UserLogin"].ToString();
+            imq.State = (CESEnum_ImQSendState)Convert.ToInt32(dr["State"]);
+            imq.ErrDesc = dr["ErrDesc"].ToString();
+            imq.Target = (CESEnum_ImQTarget)Convert.ToInt32(dr["Target"]);
+            imq.FromDisp = dr["FromDisp"].ToString();
+            imq.Db = dr["Db"].ToString();
+            return imq;
+        }
+
+        public List<cImq> GetImqToSend()
+        {
+            return Query(ReadImq, "SELECT * FROM ES_Imq WHERE State=? ORDER BY ImId", (int)CESEnum_ImQSendState.notSend);
+        }
+
+        public void UpdateImq(cImq imq)
+        {
+            Execute("UPDATE ES_Imq SET State=?, SendTime=?, ErrDesc=? WHERE ImId=?", (int)imq.State, imq.SendTime, imq.ErrDesc, imq.ImId);
+        }
+
+        #endregion IM queue
+
+        #region FW
+
+        private static FW ReadFw(OdbcDataReader dr)
+        {
+            FW fw = new FW();
+            fw.NotifyId = Convert.ToInt32(dr["NotifyId"]);
+            fw.SendState = (CESEnum_FWSendState)Convert.ToInt32(dr["SendState"]);
+            fw.DB = dr["DB"].ToString();
+            fw.TodoWis = dr["TodoWis"].ToString();
+            fw.DoneWis = dr["DoneWis"].ToString();
+            fw.DeleteWis = dr["DeleteWis"].ToString();
+            fw.SendResult = dr["SendResult"].ToString();
+            return fw;
+        }
+
+        public List<FW> GetFwToSend()
+        {
+            return Query(ReadFw, "SELECT * FROM ES_FW WHERE SendState=? ORDER BY NotifyId", (int)CESEnum_FWSendState.Wait);
+        }
+
+        public void UpdateFw(FW fw)
+        {
+            Execute("UPDATE ES_FW SET SendState=?, SendTime=?, SendResult=? WHERE NotifyId=?", (int)fw.SendState, fw.SendTime, fw.SendResult, fw.NotifyId);
+        }
+
+        #endregion FW
 
         public List<int> GetWxDDApp()
         {
