@@ -1,5 +1,6 @@
 using CLD;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Text;
 using System.Net;
@@ -8,8 +9,8 @@ using System.Threading;
 
 public class cSocket
 {
-    Dictionary<string ,Socket > dict=new Dictionary<string, Socket>();
-    Dictionary<string,Thread > dictThread=new Dictionary<string ,Thread>();
+    ConcurrentDictionary<string ,Socket > dict=new ConcurrentDictionary<string, Socket>();
+    ConcurrentDictionary<string,Thread > dictThread=new ConcurrentDictionary<string ,Thread>();
 
     Thread threadWatch = null;
     Socket socketWatch;
@@ -87,7 +88,7 @@ public class cSocket
                 if (!dict.ContainsKey(key))
                 {
 
-                    dict.Add(key, socket);
+                    dict.TryAdd(key, socket);
 
                 }
                 else
@@ -118,7 +119,7 @@ public class cSocket
                 }
                 else
                 {
-                    dictThread .Add(key, thread );
+                    dictThread .TryAdd(key, thread );
                 }
 
                 //Sub hand Socket do not listening server
@@ -133,7 +134,7 @@ public class cSocket
 
                 foreach (string s in lst)
                 {
-                    dict.Remove(s);
+                    dict.TryRemove(s, out _);
                 }
 
                 lst = new List<string>();
@@ -147,7 +148,7 @@ public class cSocket
 
                 foreach (string d in lst)
                 {
-                    dictThread.Remove(d);
+                    dictThread.TryRemove(d, out _);
                 }
 
             }
@@ -173,6 +174,8 @@ public class cSocket
         key=socketSocket .RemoteEndPoint.ToString();
         byte[] result=null;
         int n=-1;
+        // Keeps the bytes of a character that a receive cuts in two until the rest arrives.
+        Decoder decoder = Encoding.UTF8.GetDecoder();
        
         while (true)
         {
@@ -187,7 +190,8 @@ public class cSocket
                     return;
                 }
 
-                t = Encoding.UTF8.GetString(result, 0, n);
+                char[] chars = new char[Encoding.UTF8.GetMaxCharCount(n)];
+                t = new string(chars, 0, decoder.GetChars(result, 0, n, chars, 0));
                 str = str + t;
             }
             catch
@@ -294,11 +298,12 @@ public class cSocket
                 if (dict.ContainsKey(key) && dict[key] != null && dict[key].Connected)
                 {
                     dict[key].Shutdown(SocketShutdown.Both);
-                    dictThread[key].Abort();
+                    // The receive thread itself comes here when its client goes, and ends by returning.
+                    if (dictThread[key] != Thread.CurrentThread) dictThread[key].Abort();
                 }
                 else if (dictThread.ContainsKey(key))
                 {
-                    if (dictThread[key] != null)
+                    if (dictThread[key] != null && dictThread[key] != Thread.CurrentThread)
                     {
                         dictThread[key].Abort();
                     }
@@ -333,7 +338,10 @@ public class cSocket
             }
             Global.g_DBAgent.DeleteUserInfo(key);
         }
-        catch{}
+        catch (Exception er)
+        {
+            modLogFile.WriteLog_(String.Concat("RemoveSocketClient error: ", key, " ", er.Message));
+        }
     }
     #endregion
 }

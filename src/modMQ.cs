@@ -1,13 +1,13 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
 
 public class modMQ
 {
-static Queue<cMsgInfoNew> q ;
+static ConcurrentQueue<cMsgInfoNew> q ;
 
 public static void  Init()
 {
-     q = new Queue<cMsgInfoNew>();
+     q = new ConcurrentQueue<cMsgInfoNew>();
 }
 
 public static void Enqueue(string clientKey, string msg)
@@ -36,7 +36,8 @@ public static void Enqueue(cMsgInfoNew mi)
 
 public static cMsgInfoNew Dequeue()
 {
-return q.Dequeue();
+q.TryDequeue(out cMsgInfoNew mi);
+return mi;
 }
 
 public static int Count()

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using Xunit;
 
 [Collection("agent")]
@@ -37,12 +38,16 @@ public class SessionTests
         {
             // A frame without UserInfo fails in Enqueue and the frames after it still arrive.
             AgentFixture.Send(client, "<MsgInfo><Info iESop=\"1\"/></MsgInfo>" + AgentFixture.LoginFrame("61", "dbA") + AgentFixture.LoginFrame("62", "dbA"));
+            // The cut falls inside the UTF-8 bytes of 用 (all before it is ASCII).
             string split = AgentFixture.LoginFrame("63", "dbA");
-            AgentFixture.Send(client, split.Substring(0, 20));
+            byte[] data = Encoding.UTF8.GetBytes(split);
+            int cut = split.IndexOf("用") + 1;
+            client.GetStream().Write(data, 0, cut);
             System.Threading.Thread.Sleep(300);
-            AgentFixture.Send(client, split.Substring(20));
+            client.GetStream().Write(data, cut, data.Length - cut);
 
             Assert.True(AgentFixture.WaitUntil(() => m_oAgent.Log().Contains("Login: 63@dba")));
+            Assert.Equal("用户63", m_oAgent.Sql("SELECT UserName FROM ES_ImUser WHERE Uid='63' AND Db='dbA'"));
             string log = m_oAgent.Log();
             Assert.Contains("Enqueue ERROR", log);
             Assert.Contains("Login: 61@dba", log);
