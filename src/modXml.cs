@@ -53,14 +53,15 @@ public class modXml
             for (num = 0; num < list.Count; num++)
             {
                 element2 = (XmlElement)list.Item(num);
-                // url is overwritten for each entry, including ones skipped below.
-                url = element2.GetAttribute(elsXML.cstrXMLB_3);
-                if (string.IsNullOrEmpty(url))
+                // url takes only an entry's value that holds an http address.
+                string sUrl = element2.GetAttribute(elsXML.cstrXMLB_3);
+                if (string.IsNullOrEmpty(sUrl))
                     continue;
                 // Case-insensitive check that the value contains "http" anywhere; entries without
                 // it are skipped.
-                if (url.ToLower().IndexOf("http".ToLower()) == -1)
+                if (sUrl.ToLower().IndexOf("http".ToLower()) == -1)
                     continue;
+                url = sUrl;
                 element3 = (XmlElement)element2.SelectSingleNode(elsXML.mXMLR_11101);
                 if (element3 == null)
                     continue;

@@ -96,6 +96,26 @@ public class DeliveryTests
     }
 
     [Fact]
+    public void OpenInterfaceUrlIsTheEntryWithTheHttpAddress()
+    {
+        string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ES_Im_Server.exe.config");
+        byte[] shipped = File.ReadAllBytes(path);
+        try
+        {
+            File.WriteAllText(path, Encoding.UTF8.GetString(shipped).Replace("</appSettings>", "<add key=\"other\" cstrXMLB_3=\"x\" /></appSettings>"));
+            string url = "", configErr = "";
+            bool workItems = false, reminders = false;
+            modXml.GetMbOpeninterfaceInfo(ref url, ref workItems, ref reminders, ref configErr);
+            Assert.Equal("http://127.0.0.1:8088", url);
+            Assert.Equal("", configErr);
+        }
+        finally
+        {
+            File.WriteAllBytes(path, shipped);
+        }
+    }
+
+    [Fact]
     public void UndeliverableRowsTurnErrWithTheReason()
     {
         int offline = AddImq(999, "db1", CESEnum_ImQTarget.client, CESEnum_ImQSourceType.imMsg, 0, "x");
