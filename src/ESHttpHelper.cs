@@ -65,7 +65,7 @@ public static partial class ESHttpHelper
                 certificateValidationCallback = new RemoteCertificateValidationCallback(ValidateServerCertificate);
             }
             ServicePointManager.ServerCertificateValidationCallback = certificateValidationCallback;
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             ServicePointManager.DefaultConnectionLimit = 512;
 
             encoding = Encoding.UTF8;

@@ -26,9 +26,8 @@
             int validCharsLengh = chars.Length;
 
             string sRet = "";
-            // A new Random is seeded from the clock, so calls made within the same tick can return
-            // the same string.
-            Random rd = new Random();
+            // A seed of its own for each call, so calls made within the same tick differ.
+            Random rd = new Random(Guid.NewGuid().GetHashCode());
             for(int i = 0; i < len; i++) {
                 int rdIndex = rd.Next(validCharsLengh);
                 sRet = sRet + chars[rdIndex];
@@ -41,7 +40,7 @@
         /// </summary>
         public static string RandomNumber(int len) {
             string sRet = "";
-            Random rd = new Random();
+            Random rd = new Random(Guid.NewGuid().GetHashCode());
             for(int i = 0; i < len; i++) {
                 sRet = sRet + rd.Next(10).ToString();
             }
@@ -54,7 +53,7 @@
         /// </summary>
         public static string RandomNo() {
             string ctm = _GetTimestamp();
-            Random rd = new Random();
+            Random rd = new Random(Guid.NewGuid().GetHashCode());
             int iRan = rd.Next();
             // Substring(0, 4) throws when rd.Next() returns a value under 1000, since its text is
             // then shorter than four characters.
@@ -150,7 +149,7 @@
 
             name = name.PadRight(11, '0');
 
-            Random rand = new Random();
+            Random rand = new Random(Guid.NewGuid().GetHashCode());
             // Next(0, 9999) excludes 9999, so the suffix ranges from "0000" to "9998".
             int xx = rand.Next(0, 9999);
             name = name + xx.ToString().PadLeft(4,'0');
@@ -263,10 +262,8 @@
         /// <returns></returns>
         public static string GetTimeStamp()
         {
-            // Converting the epoch to local time and subtracting from local now gives Unix
-            // seconds; the result can be off by an hour when the epoch's offset differs from the
-            // current daylight-saving offset.
-            TimeSpan ts = DateTime.Now - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+            // UtcNow against the UTC epoch gives Unix seconds whatever the local offset.
+            TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             Int64 t = Convert.ToInt64((Int64)ts.TotalSeconds);
             return t.ToString();
         }
@@ -510,9 +507,8 @@
         /// </summary>
         static System.Text.RegularExpressions.Regex oReg = new System.Text.RegularExpressions.Regex("^[a-zA-Z]+([_.]?[a-zA-Z0-9])*");
         public static bool IsValidName(string name) {
-            // The regex is unanchored at the end and IsMatch is negated, so this returns true only
-            // when name does not start with a letter.
-            return (oReg.IsMatch(name) == false);
+            // The regex is unanchored at the end, so only the start of name is checked.
+            return oReg.IsMatch(name);
         }
 
         public static int ToInt(string v) {
@@ -568,10 +564,10 @@
         /// <returns></returns>
         public static decimal PercentageToDecimal(string perc) {
             try {
-                string aa = "[^0-9]";
-                // The pattern has no named group, so Groups[aa] yields an empty value,
-                // decimal.Parse throws, and the catch returns 1.
-                return decimal.Parse(new System.Text.RegularExpressions.Regex(aa).Match(perc).Groups[aa].Value) / 100;
+                string aa = "[^0-9.]";
+                // Everything but the digits and the point is dropped, e.g. "12.5%" gives 0.125;
+                // text with no number throws, and the catch returns 1.
+                return decimal.Parse(new System.Text.RegularExpressions.Regex(aa).Replace(perc, "")) / 100;
             }
             catch {
                 return 1;
@@ -954,9 +950,8 @@
         /// </summary>    
         public static bool IsMail(string mail)
         {
-            // Unanchored, so any string containing a match passes, including one with text around
-            // it or a longer domain like ".community".
-            string pattern = @"[\w-]+@[\w-]+\.(com|net|org|edu|mil|tv|biz|info)";
+            // Anchored, so the whole string must be the address.
+            string pattern = @"^[\w-]+@[\w-]+\.(com|net|org|edu|mil|tv|biz|info)$";
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex(pattern);
             return reg.IsMatch(mail);
         }
@@ -1065,9 +1060,8 @@
             {
                 File.Delete(savePath);
             }
-            // A savePath with no directory part gives an empty or null GetDirectoryName, which
-            // makes these calls throw.
-            if (!Directory.Exists(Path.GetDirectoryName(savePath)))
+            // A savePath with no directory part is written in the current directory.
+            if (!string.IsNullOrEmpty(Path.GetDirectoryName(savePath)) && !Directory.Exists(Path.GetDirectoryName(savePath)))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(savePath));
             }
