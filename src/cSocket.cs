@@ -31,14 +31,7 @@ public class cSocket
             }
             catch (Exception er)
             {
-                object[] str = new object[5];
-                str[0] = "Cant not Bind port ";
-                str[1] = port;
-                str[2] = ": ";
-                str[3] = er.Message;
-                str[4] = "  Server will retry  after 2s.";
-
-                modLogFile.WriteLog_(String.Concat(str));
+                modLogFile.WriteLog_("Cant not Bind port " + port + ": " + er.Message + "  Server will retry  after 2s.");
                 System.Threading.Thread.Sleep(2000);
                 continue;
             }
@@ -169,9 +162,9 @@ public class cSocket
         string key="";
         string str="",t="";
         
-        Socket socketSocket = socketClient as Socket;
+        Socket socket = socketClient as Socket;
 
-        key=socketSocket .RemoteEndPoint.ToString();
+        key=socket .RemoteEndPoint.ToString();
         byte[] result=null;
         int n=-1;
         // Keeps the bytes of a character that a receive cuts in two until the rest arrives.
@@ -183,7 +176,7 @@ public class cSocket
             n=-1;
             try
             {
-                n = socketSocket.Receive(result);
+                n = socket.Receive(result);
                 if (n <= 0)
                 {
                     RemoveSocketClient(key,true);
@@ -222,18 +215,18 @@ public class cSocket
     #region UnPack
     private string UnPack(string orgStr, string sClientKey)
     {
-        int posNC_Start = orgStr.IndexOf("<MsgInfo>");
+        int posStart = orgStr.IndexOf("<MsgInfo>");
         while (true)
         {
-            int posNC_End = orgStr.IndexOf("</MsgInfo>");
-            if (posNC_Start != -1 && posNC_End != -1)
+            int posEnd = orgStr.IndexOf("</MsgInfo>");
+            if (posStart != -1 && posEnd != -1)
             {
-                string infoClient = orgStr.Substring(posNC_Start, (posNC_End - posNC_Start + 10));
-                orgStr = orgStr.Substring(posNC_End + 10);
+                string infoClient = orgStr.Substring(posStart, (posEnd - posStart + 10));
+                orgStr = orgStr.Substring(posEnd + 10);
 
                 modMQ.Enqueue(sClientKey, infoClient);
 
-                posNC_Start = orgStr.IndexOf("<MsgInfo>");
+                posStart = orgStr.IndexOf("<MsgInfo>");
             }
             else
                 break;
