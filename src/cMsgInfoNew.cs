@@ -29,7 +29,7 @@ public class cMsgInfoNew
 
   #region Public method
 
-  #region ToxMl
+  #region ToXml
 
   public string ToXml()
   {
@@ -55,20 +55,20 @@ public class cMsgInfoNew
       oMsgInfo.AppendChild(oUserInfo);
 
       // 用戶訊息
-      XmlElement oMsgInfo1;
-      oMsgInfo1 = m_oXml.CreateElement("Info");
-      oMsgInfo1.SetAttribute("iESop", ((int)this.MsgInfo.ESop).ToString());
-      oMsgInfo1.SetAttribute("iSourceType", ((int)this.MsgInfo.SourceType).ToString());
-      oMsgInfo1.SetAttribute("SourceId", this.MsgInfo.SourceId);
-      oMsgInfo1.SetAttribute("FromDisp", this.MsgInfo.FromDisp);
-      oMsgInfo1.SetAttribute("StopSesIds", this.MsgInfo.StopSesIds);
-      oMsgInfo.AppendChild(oMsgInfo1);
+      XmlElement oInfo;
+      oInfo = m_oXml.CreateElement("Info");
+      oInfo.SetAttribute("iESop", ((int)this.MsgInfo.ESop).ToString());
+      oInfo.SetAttribute("iSourceType", ((int)this.MsgInfo.SourceType).ToString());
+      oInfo.SetAttribute("SourceId", this.MsgInfo.SourceId);
+      oInfo.SetAttribute("FromDisp", this.MsgInfo.FromDisp);
+      oInfo.SetAttribute("StopSesIds", this.MsgInfo.StopSesIds);
+      oMsgInfo.AppendChild(oInfo);
 
       // 訊息
       XmlNode oMsgString = m_oXml.CreateElement("Content");
       // InnerText escapes markup characters, so the body survives as plain text.
       oMsgString.InnerText = this.MsgInfo.Body;
-      oMsgInfo1.AppendChild(oMsgString);
+      oInfo.AppendChild(oMsgString);
 
       // Only the element's markup is returned, with no XML declaration.
       sMsgInfo = oMsgInfo.OuterXml;
@@ -81,16 +81,16 @@ public class cMsgInfoNew
     return sMsgInfo;
   }
 
-  #endregion ToxMl
+  #endregion ToXml
 
   #region FromXml
 
-  public bool FromXml(string xML)
+  public bool FromXml(string xml)
   {
     try
     {
       // Only null or empty input returns false; malformed XML or a bad number throws instead.
-      if (string.IsNullOrEmpty(xML))
+      if (string.IsNullOrEmpty(xml))
         return false;
 
       try
@@ -98,7 +98,7 @@ public class cMsgInfoNew
         // Turning off the resolver stops LoadXml from fetching external DTDs or entities named in
         // the incoming text.
         m_oXml.XmlResolver = null;
-        m_oXml.LoadXml(xML);
+        m_oXml.LoadXml(xml);
       }
       catch (Exception ex)
       {
@@ -114,14 +114,14 @@ public class cMsgInfoNew
       {
         // 用戶資訊
         XmlElement oUserInfo;
-        XmlElement oMsgInfo1;
+        XmlElement oInfo;
         // If UserInfo or Info is absent, the cast gives null and the attribute checks below throw.
         oUserInfo = (XmlElement)oMsgInfo.SelectSingleNode("UserInfo");
-        oMsgInfo1 = (XmlElement)oMsgInfo.SelectSingleNode("Info");
+        oInfo = (XmlElement)oMsgInfo.SelectSingleNode("Info");
 
         XmlNode oMsgStringNode;
         // Content is looked up under Info, not under the root, because ToXml nests it there.
-        oMsgStringNode = oMsgInfo1.SelectSingleNode("Content");
+        oMsgStringNode = oInfo.SelectSingleNode("Content");
 
         // Fresh objects mean an attribute missing from the input leaves its default rather than a
         // value from an earlier call.
@@ -185,31 +185,31 @@ public class cMsgInfoNew
 
         // 訊息格式
 
-        if (oMsgInfo1.HasAttribute("iESop"))
+        if (oInfo.HasAttribute("iESop"))
         {
           // Enums travel as integers, so a number with no defined member still casts without
           // error.
-          this.MsgInfo.ESop = (CESEnum_IMesop)int.Parse(oMsgInfo1.GetAttribute("iESop"));
+          this.MsgInfo.ESop = (CESEnum_IMesop)int.Parse(oInfo.GetAttribute("iESop"));
         }
 
-        if (oMsgInfo1.HasAttribute("iSourceType"))
+        if (oInfo.HasAttribute("iSourceType"))
         {
-          this.MsgInfo.SourceType = (CESEnum_ImQSourceType)int.Parse(oMsgInfo1.GetAttribute("iSourceType"));
+          this.MsgInfo.SourceType = (CESEnum_ImQSourceType)int.Parse(oInfo.GetAttribute("iSourceType"));
         }
 
-        if (oMsgInfo1.HasAttribute("SourceId"))
+        if (oInfo.HasAttribute("SourceId"))
         {
-          this.MsgInfo.SourceId = oMsgInfo1.GetAttribute("SourceId");
+          this.MsgInfo.SourceId = oInfo.GetAttribute("SourceId");
         }
 
-        if (oMsgInfo1.HasAttribute("FromDisp"))
+        if (oInfo.HasAttribute("FromDisp"))
         {
-          this.MsgInfo.FromDisp = oMsgInfo1.GetAttribute("FromDisp");
+          this.MsgInfo.FromDisp = oInfo.GetAttribute("FromDisp");
         }
 
-        if (oMsgInfo1.HasAttribute("StopSesIds"))
+        if (oInfo.HasAttribute("StopSesIds"))
         {
-          this.MsgInfo.StopSesIds = oMsgInfo1.GetAttribute("StopSesIds");
+          this.MsgInfo.StopSesIds = oInfo.GetAttribute("StopSesIds");
         }
 
         // 訊息
