@@ -17,11 +17,11 @@ public class modXml
     public static void GetMbOpeninterfaceInfo(ref string url, ref bool useWorkItemSubmited, ref bool useReminder, ref string configErr)
     {
         XmlDocument document = null;
-        XmlElement element = null;
-        XmlNodeList list = null;
-        XmlElement element2 = null;
-        XmlElement element3 = null;
-        int num = 0;
+        XmlElement root = null;
+        XmlNodeList entries = null;
+        XmlElement entry = null;
+        XmlElement switches = null;
+        int i = 0;
         try
         {
             // The file name is fixed and looked up next to the running assembly; a missing file
@@ -36,38 +36,38 @@ public class modXml
             // A null resolver keeps Load from fetching external DTDs or entities.
             document.XmlResolver = null;
             document.Load(path);
-            element = document.DocumentElement;
+            root = document.DocumentElement;
             // Returns without setting configErr, so callers see no error and keep their prior
             // values.
-            if (element == null)
+            if (root == null)
             {
                 return;
             }
-            if (element.GetAttribute("key") == "gsMB_OpenInterfaceUrl")
+            if (root.GetAttribute("key") == "gsMB_OpenInterfaceUrl")
             {
                 throw new Exception("读取配置文件错误");
             }
             // Every appSettings/add entry is examined; the switches are collected across all of
             // them.
-            list = element.SelectNodes("appSettings/add");
-            for (num = 0; num < list.Count; num++)
+            entries = root.SelectNodes("appSettings/add");
+            for (i = 0; i < entries.Count; i++)
             {
-                element2 = (XmlElement)list.Item(num);
+                entry = (XmlElement)entries.Item(i);
                 // url takes only an entry's value that holds an http address.
-                string sUrl = element2.GetAttribute(elsXML.cstrXMLB_3);
+                string sUrl = entry.GetAttribute(elsXML.cstrXMLB_3);
                 if (string.IsNullOrEmpty(sUrl))
                     continue;
                 // Case-insensitive check that the value contains "http" anywhere; entries without
                 // it are skipped.
-                if (sUrl.ToLower().IndexOf("http".ToLower()) == -1)
+                if (sUrl.ToLower().IndexOf("http") == -1)
                     continue;
                 url = sUrl;
-                element3 = (XmlElement)element2.SelectSingleNode(elsXML.mXMLR_11101);
-                if (element3 == null)
+                switches = (XmlElement)entry.SelectSingleNode(elsXML.mXMLR_11101);
+                if (switches == null)
                     continue;
                 // Entries lacking this attribute are skipped even if the other switch attribute is
                 // present.
-                if (!element3.HasAttribute(elsXML.mXMLR_11104))
+                if (!switches.HasAttribute(elsXML.mXMLR_11104))
                     continue;
                 // Once true, a switch is not overwritten by later entries, so any single entry
                 // saying true turns it on.
@@ -75,11 +75,11 @@ public class modXml
                 {
                     // Case-insensitive: "True", "TRUE" and "true" all enable; any other text, or a
                     // missing attribute, gives false.
-                    useWorkItemSubmited = element3.GetAttribute(elsXML.mXMLR_11103).ToLower() == "True".ToLower();
+                    useWorkItemSubmited = switches.GetAttribute(elsXML.mXMLR_11103).ToLower() == "true";
                 }
                 if (!useReminder)
                 {
-                    useReminder = element3.GetAttribute(elsXML.mXMLR_11104).ToLower() == "True".ToLower();
+                    useReminder = switches.GetAttribute(elsXML.mXMLR_11104).ToLower() == "true";
                 }
             }
             // An empty url after the loop is reported as a configuration error.
