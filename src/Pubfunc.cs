@@ -12,10 +12,7 @@
         /// less yields an empty string.
         /// </summary>
         public static string RandomString(int len = 10) {
-            char[] chars = new Char[62];
-            // Replaces the empty 62-slot array just allocated; only this literal's length counts,
-            // read below as validCharsLengh.
-            chars = new char[]{'0', '1', '2', '3', '4', '5', '6', '7',
+            char[] chars = new char[]{'0', '1', '2', '3', '4', '5', '6', '7',
                 '8', '9', 'A', 'B', 'C', 'D', 'E', 'F', 'G',
                 'H', 'I', 'J', 'K', 'L', 'M', 'N', 'O', 'P',
                 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y',
@@ -23,13 +20,13 @@
                 'i', 'j', 'k', 'l', 'm', 'n', 'o', 'p', 'q',
                 'r', 's', 't', 'u', 'v', 'w', 'x', 'y', 'z'};
 
-            int validCharsLengh = chars.Length;
+            int validCharsLength = chars.Length;
 
             string sRet = "";
             // A seed of its own for each call, so calls made within the same tick differ.
             Random rd = new Random(Guid.NewGuid().GetHashCode());
             for(int i = 0; i < len; i++) {
-                int rdIndex = rd.Next(validCharsLengh);
+                int rdIndex = rd.Next(validCharsLength);
                 sRet = sRet + chars[rdIndex];
             }
             return sRet;
@@ -151,8 +148,8 @@
 
             Random rand = new Random(Guid.NewGuid().GetHashCode());
             // Next(0, 9999) excludes 9999, so the suffix ranges from "0000" to "9998".
-            int xx = rand.Next(0, 9999);
-            name = name + xx.ToString().PadLeft(4,'0');
+            int suffix = rand.Next(0, 9999);
+            name = name + suffix.ToString().PadLeft(4,'0');
 
             return name;
         }
@@ -178,20 +175,20 @@
             MD5 md5Oper = new MD5CryptoServiceProvider();
             // FileShare.ReadWrite lets the hash be taken while another process has the file open
             // for writing.
-            FileStream file_dll = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            byte[] md5OfDLL = null;
+            FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            byte[] md5Data = null;
             try {
-                md5OfDLL = md5Oper.ComputeHash(file_dll);
-                for(int i = 0; i < md5OfDLL.Length; i++) {
+                md5Data = md5Oper.ComputeHash(file);
+                for(int i = 0; i < md5Data.Length; i++) {
                     // Lowercase hex here; the toUpper flag decides the final case.
-                    md5hash += (md5OfDLL[i]).ToString("x2");
+                    md5hash += (md5Data[i]).ToString("x2");
                 }
                 // Close is also called in finally; closing a FileStream twice is allowed.
-                file_dll.Close();
+                file.Close();
             }
             finally {
-                if(file_dll != null) {
-                    file_dll.Close();
+                if(file != null) {
+                    file.Close();
                 }
             }
 
@@ -264,7 +261,7 @@
         {
             // UtcNow against the UTC epoch gives Unix seconds whatever the local offset.
             TimeSpan ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            Int64 t = Convert.ToInt64((Int64)ts.TotalSeconds);
+            Int64 t = (Int64)ts.TotalSeconds;
             return t.ToString();
         }
 
@@ -367,8 +364,8 @@
             }
 
             string items = splitChar + itemList + splitChar;
-            string itemss = splitChar + item + splitChar;
-            return (items.IndexOf(itemss) >= 0);
+            string wrappedItem = splitChar + item + splitChar;
+            return (items.IndexOf(wrappedItem) >= 0);
         }
 
         public static string getNodeAttr(XmlElement node, string attrName, string dftValue) {
@@ -564,10 +561,9 @@
         /// <returns></returns>
         public static decimal PercentageToDecimal(string perc) {
             try {
-                string aa = "[^0-9.]";
                 // Everything but the digits and the point is dropped, e.g. "12.5%" gives 0.125;
                 // text with no number throws, and the catch returns 1.
-                return decimal.Parse(new System.Text.RegularExpressions.Regex(aa).Replace(perc, "")) / 100;
+                return decimal.Parse(System.Text.RegularExpressions.Regex.Replace(perc, "[^0-9.]", "")) / 100;
             }
             catch {
                 return 1;
@@ -732,28 +728,23 @@
         /// </summary>
         public static string HashKey2String(Dictionary<string, string> set, string split = ",")
         {
-            string sTmp = "";
             string ret = "";
             foreach(string k in set.Keys)
             {
                 if(!string.IsNullOrEmpty(ret))
                     ret = ret + split;
-                sTmp = k;
-
-                ret = ret + sTmp;
+                ret = ret + k;
             }
 
             return ret;
         }
 
         public static string Set2String_(List<string> set, string split = ",") {
-            string sTmp = "";
             string ret = "";
             foreach(string k in set) {
                 if(!string.IsNullOrEmpty(ret))
                     ret = ret + split;
-                sTmp = k;
-                ret = ret + sTmp;
+                ret = ret + k;
             }
 
             return ret;
@@ -817,9 +808,9 @@
             }
 
             string items = splitChar + itemList + splitChar;
-            string itemss = splitChar + itemName + splitChar;
+            string wrappedItem = splitChar + itemName + splitChar;
             // Case-insensitive, unlike f_itemExists.
-            return (items.IndexOf(itemss, StringComparison.OrdinalIgnoreCase) >= 0);
+            return (items.IndexOf(wrappedItem, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
         /// <summary>
@@ -833,9 +824,7 @@
 
             // checkVersion returns -1 for invalid input, so every ver* comparison is false when
             // either version is empty or has one part.
-            bool bRes = (c == 1);
-
-            return bRes;
+            return (c == 1);
         }
 
         /// <summary>
@@ -847,9 +836,7 @@
         public static bool verle(string v1, string v2) {
             int c = checkVersion(v1, v2);
 
-            bool bRes = (c == 0 || c == 1);
-
-            return bRes;
+            return (c == 0 || c == 1);
         }
 
         /// <summary>
@@ -861,9 +848,7 @@
         public static bool vergt(string v1, string v2) {
             int c = checkVersion(v1, v2);
 
-            bool bRes = (c == 2);
-
-            return bRes;
+            return (c == 2);
         }
 
         /// <summary>
@@ -875,9 +860,7 @@
         public static bool verge(string v1, string v2) {
             int c = checkVersion(v1, v2);
 
-            bool bRes = (c == 0 || c == 2);
-
-            return bRes;
+            return (c == 0 || c == 2);
         }
 
 
@@ -1152,7 +1135,6 @@
         /// <param name="key"></param>
         public static string GetKeyIgnoreCase(this Dictionary<string,string> dic, string key)
         {
-            string realKey = "";
             if(dic.Count == 0)
             {
                 return key;
@@ -1167,11 +1149,10 @@
             {
                 if(String.Equals(key, thisKey, StringComparison.OrdinalIgnoreCase))
                 {
-                    realKey = thisKey;
-                    return realKey;
+                    return thisKey;
                 }
             }
-            // With no match the given key is returned, never the empty realKey.
+            // With no match the given key is returned.
             return key;
         }
     }
