@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Net;
@@ -48,7 +47,6 @@ public static partial class ESHttpHelper
     public static string Call(string url, string queryParam, string body, Dictionary<string, string> headers, string type = "post", bool keepAlive = true)
     {
         Encoding encoding;
-        String strKey;
         byte[] data;
         HttpWebRequest httpWebRequest = null;
         HttpWebResponse httpWebResponse = null;
@@ -86,47 +84,33 @@ public static partial class ESHttpHelper
 
             if (headers != null && headers.Count > 0)
             {
-                IEnumerator<String> iterKeys = headers.Keys.GetEnumerator();
-                try
+                foreach (String strKey in headers.Keys)
                 {
-                    while (iterKeys.MoveNext())
+                    if (strKey.ToLower().Equals(HTTP_REQUEST_HEADER_CONNECTION))
                     {
-                        strKey = iterKeys.Current;
-                        if (strKey.ToLower().Equals(HTTP_REQUEST_HEADER_CONNECTION))
-                        {
-                            httpWebRequest.ContentType = headers[strKey];
-                            continue;
-                        }
-                        if (strKey.ToLower().Equals(HTTP_REQUEST_HEADER_EXPECT_100))
-                        {
-                            httpWebRequest.ContentType = headers[strKey];
-                            continue;
-                        }
-                        httpWebRequest.Headers.Add(strKey, headers[strKey]);
+                        httpWebRequest.ContentType = headers[strKey];
+                        continue;
                     }
-                }
-                finally
-                {
-                    iterKeys.Dispose();
+                    if (strKey.ToLower().Equals(HTTP_REQUEST_HEADER_EXPECT_100))
+                    {
+                        httpWebRequest.ContentType = headers[strKey];
+                        continue;
+                    }
+                    httpWebRequest.Headers.Add(strKey, headers[strKey]);
                 }
             }
 
             if (!type.ToUpper().Equals(HTTP_REQUEST_METHOD_GET))
             {
                 data = encoding.GetBytes(body);
-                httpWebRequest.ContentLength = (long)data.Length;
+                httpWebRequest.ContentLength = data.Length;
                 Stream reqStream = httpWebRequest.GetRequestStream();
                 reqStream.Write(data, 0, data.Length);
             }
             httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-            StreamReader reader = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.UTF8);
-            try
+            using (StreamReader reader = new StreamReader(httpWebResponse.GetResponseStream(), Encoding.UTF8))
             {
                 responseValue = reader.ReadToEnd();
-            }
-            finally
-            {
-                if (reader != null) reader.Dispose();
             }
             return responseValue;
         }
@@ -236,10 +220,8 @@ public static partial class ESHttpHelper
             if (results.Errors.HasErrors)
             {
                 StringBuilder exceptionMsg = new StringBuilder();
-                IEnumerator errCollects = results.Errors.GetEnumerator();
-                while (errCollects.MoveNext())
+                foreach (CompilerError error in results.Errors)
                 {
-                    CompilerError error = (CompilerError)errCollects.Current;
                     exceptionMsg.Append(error.ToString());
                     exceptionMsg.Append(Environment.NewLine);
                 }

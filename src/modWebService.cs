@@ -69,7 +69,7 @@ public class modWebService
             request.Accept = "application/json";
             request.ContentType = "application/json";
             // Upper-casing lets callers pass "post" or "POST"; both become the POST verb.
-            request.Method = type.ToUpper().ToString();
+            request.Method = type.ToUpper();
             byte[] buffer = encoding.GetBytes(json);
             // Length is the UTF-8 byte count, not the character count, e.g. "中" is 3 bytes.
             request.ContentLength = buffer.Length;
