@@ -22,7 +22,7 @@ public class ServerIni : modIni
 	
 	public string imPort;
 
-	private string dbPwd_0;
+	private string dbPwdAsRead;
 
 	public int fwInterval; //流程发送间隔
 	
@@ -53,8 +53,8 @@ public class ServerIni : modIni
 		dbServer = IniRead("Database","DBSource","");
 		db = IniRead("Database","DB","");
 		dbUid = IniRead("Database","UID","");
-		// dbPwd_0 keeps the value as read, so dbPwd can change later without losing it.
-		dbPwd_0 = dbPwd = IniRead("Database","Pwd","");
+		// dbPwdAsRead keeps the value as read, so dbPwd can change later without losing it.
+		dbPwdAsRead = dbPwd = IniRead("Database","Pwd","");
 		dbPort = IniRead_int("Database","DBPort",0);
 		dbmsType = IniRead_int("Database", "DBType", 0);
 
@@ -78,8 +78,8 @@ public class ServerIni : modIni
 	/// <returns></returns>
 	private string _GetIniFile(string iniFile)
 	{
-		string[] file;
-		string fbin;
+		string[] homeDirs;
+		string emdbHome;
 		int index;
 		string sTmp, path;
 
@@ -117,14 +117,14 @@ public class ServerIni : modIni
 		}
 
 		//绝对目录配置文件
-		fbin = Environment.GetEnvironmentVariable("EMDB_HOME");
-		if (!string.IsNullOrEmpty(fbin))
+		emdbHome = Environment.GetEnvironmentVariable("EMDB_HOME");
+		if (!string.IsNullOrEmpty(emdbHome))
 		{
-			file = fbin.Split(new char[] { ';' });
+			homeDirs = emdbHome.Split(new char[] { ';' });
 			// Walking backwards means a later entry in EMDB_HOME wins over an earlier one.
-			for (index = file.Length - 1; index >= 0; index--)
+			for (index = homeDirs.Length - 1; index >= 0; index--)
 			{
-				sTmp = file[index] + @"\conf\" + path;
+				sTmp = homeDirs[index] + @"\conf\" + path;
 				if (File.Exists(sTmp))
 				{
 					return sTmp;

@@ -1,11 +1,6 @@
 using ClassCDB;
 using System;
-using System.Collections.Concurrent;
-using System.Web;
-using System.Net.Sockets;
-using System.Security.Cryptography;
 using CLD;
-using Newtonsoft.Json;
 
 
 #region struct and DB
